@@ -1,9 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
 using Broom = LiplisBroom.LiplisBroom;
 
-public class LiplisBroomTests
+public class LiplisBroomTests : IDisposable
 {
 	// Starts the program as a user does: its entry point with the typed arguments.
 	static int run(params string[] args)
@@ -18,10 +19,17 @@ public class LiplisBroomTests
 		return dir;
 	}
 
+	// Each test gets its own new temp folder, removed after it.
+	readonly string dir = newFolder();
+
+	public void Dispose()
+	{
+		Directory.Delete(dir, true);
+	}
+
 	[Fact]
 	public void allDeletesFilesAtEveryDepthAndKeepsFolders()
 	{
-		string dir = newFolder();
 		string target = Path.Combine(dir, "target");
 		Directory.CreateDirectory(Path.Combine(target, "sub"));
 		File.WriteAllText(Path.Combine(target, "a.txt"), "x");
@@ -38,7 +46,6 @@ public class LiplisBroomTests
 	[Fact]
 	public void oneDeletesOnlyThatFile()
 	{
-		string dir = newFolder();
 		File.WriteAllText(Path.Combine(dir, "a.txt"), "x");
 		File.WriteAllText(Path.Combine(dir, "b.txt"), "x");
 
@@ -51,7 +58,6 @@ public class LiplisBroomTests
 	[Fact]
 	public void getFileListFindsMatchesInSubfolders()
 	{
-		string dir = newFolder();
 		File.WriteAllText(Path.Combine(dir, "a.log"), "x");
 		File.WriteAllText(Path.Combine(dir, "sub", "b.log"), "x");
 		File.WriteAllText(Path.Combine(dir, "c.txt"), "x");
@@ -66,7 +72,6 @@ public class LiplisBroomTests
 	[Fact]
 	public void mistakesDeleteNothingAndReturnZero()
 	{
-		string dir = newFolder();
 		string file = Path.Combine(dir, "a.txt");
 		File.WriteAllText(file, "x");
 
