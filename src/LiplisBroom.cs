@@ -114,9 +114,7 @@ namespace LiplisBroom
 				//存在した場合
 				try
 				{
-					FileInfo fileA = new FileInfo(path);
-
-					fileA.Delete();
+					new FileInfo(path).Delete();
 				}
 				catch
 				{
