@@ -34,8 +34,7 @@ namespace LiplisBroom
 					return 0;
 				}
 
-				// Exit code is 0 even when nothing was deleted; only an error escaping here gives
-				// 9.
+				// Exit code is 0 even when nothing was deleted; only an error escaping here gives 9.
 				return command(com, op);
 			}
 			catch
